@@ -1,0 +1,21 @@
+using System.Configuration;
+using System.Windows.Forms;
+using Obdalin.Controls;
+
+namespace Obdalin.Forms
+{
+	namespace Properties 
+	{
+		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "8.0.0.0")]
+		internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
+			private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+			public static Settings Default {
+				get {
+					return defaultInstance;
+				}
+			}
+
+		}
+	}
+}
