@@ -85,9 +85,8 @@ namespace Obdalin.Forms
             
             if (ClientParam.IsSuccess == true)
             {
-                // The reply key here is "mesod01h", not the "mesmt03h" key used by GetGuid and
-                // SaveDataH.
-                table01 = (ExchTable)ClientParam.GetParam["mesod01h"];
+                // The header table comes back under "mesmt03h", as for GetGuid and SaveDataH.
+                table01 = (ExchTable)ClientParam.GetParam["mesmt03h"];
             }
             else
             {

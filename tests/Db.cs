@@ -1,0 +1,25 @@
+using System;
+using System.Configuration;
+using System.IO;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Obdalin.Forms.Tests
+{
+    /// <summary>Reloads sql/mes.sql before each test and reads the database for the checks.</summary>
+    public abstract class DbTest
+    {
+        protected DbTest() => Run(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../sql/mes.sql")));
+
+        protected static object Run(string sql)
+        {
+            using (var conn = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["mes"].ConnectionString))
+            {
+                conn.Open();
+                return new NpgsqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+    }
+}
