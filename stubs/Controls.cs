@@ -376,7 +376,9 @@ namespace Obdalin.Controls
             WinBeforeSelect?.Invoke(field, new WinBeforeSelectEventArgs());
             if (string.IsNullOrEmpty(field.WinSelectSource)) return false;
             object chosen = PickForm.Choose(field);
-            if (chosen != null) Owner[field.DataColumnName] = chosen;
+            if (chosen == null) return true;
+            EndEdit();
+            Owner[field.DataColumnName] = chosen;
             return true;
         }
     }

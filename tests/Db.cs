@@ -1,6 +1,8 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Npgsql;
 using Xunit;
 
@@ -9,8 +11,13 @@ using Xunit;
 namespace Obdalin.Forms.Tests
 {
     /// <summary>Reloads sql/mes.sql before each test and reads the database for the checks.</summary>
-    public abstract class DbTest
+    public abstract class DbTest : IDisposable
     {
+        public void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+        }
+
         protected DbTest() => Run(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../sql/mes.sql")));
 
         protected static object Run(string sql)
