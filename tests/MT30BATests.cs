@@ -23,6 +23,17 @@ namespace Obdalin.Forms.Tests
             return form;
         }
 
+        /// <summary>新增 in the grid, then types the new line's material, warehouse and quantity.</summary>
+        static DataGridViewRow AddLine(MT30BA form, string el_no, string mt_whno, decimal mt_qty)
+        {
+            Click(form, "新增");
+            DataGridViewRow row = Grid(form).Rows[Grid(form).Rows.Count - 1];
+            row.Cells["el_no"].Value = el_no;
+            row.Cells["mt_whno"].Value = mt_whno;
+            row.Cells["mt_qty"].Value = mt_qty;
+            return row;
+        }
+
         [Fact]
         public void OpensOnASheetAndTheLinesFollowTheHeader()
         {
@@ -101,12 +112,7 @@ namespace Obdalin.Forms.Tests
         {
             MT30BA form = OpenOnLines("h1");
             DataGridViews grid = Grid(form);
-            Click(form, "新增");
-            DataGridViewRow row = grid.Rows[2];
-            Assert.Equal("RK001", row.Cells["mt_list"].Value);
-            row.Cells["el_no"].Value = "E700";
-            row.Cells["mt_whno"].Value = "W1";
-            row.Cells["mt_qty"].Value = 5m;
+            Assert.Equal("RK001", AddLine(form, "E700", "W1", 5m).Cells["mt_list"].Value);
             Click(form, "保存");
             Assert.Equal(5m, Run("select mt_qty from mesmt03d1 where mt_list='RK001' and el_no='E700'"));
             Assert.Equal(TagEditMode.Append, Lines(form).DataEditMode);
@@ -150,11 +156,7 @@ namespace Obdalin.Forms.Tests
         {
             MT30BA form = OpenOnLines("h1");
             DataGridViews grid = Grid(form);
-            Click(form, "新增");
-            DataGridViewRow row = grid.Rows[2];
-            row.Cells["el_no"].Value = "E100";
-            row.Cells["mt_whno"].Value = "W1";
-            row.Cells["mt_qty"].Value = 40m;
+            DataGridViewRow row = AddLine(form, "E100", "W1", 40m);
             int area = grid.Columns["mt_area"].Index;
             grid.CurrentCell = row.Cells[area];
             string[] listed = null;
