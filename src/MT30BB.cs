@@ -34,6 +34,7 @@ namespace Obdalin.Forms
 			this.funButtons1.ButtonClick+=new FunButtonsEventHangler(funButtons1_ButtonClick);
 			this.funButtons1.MenuOtherClick+=new FunMenusEventHangler(funButtons1_MenuOtherClick);
 			this.grdData.DoubleClick+=new EventHandler(grdData_DoubleClick);
+			this.grdData.Click+=new EventHandler(grdData_Click);
 			this.funButtons1.MenuQueryClick+=new FunMenusEventHangler(funButtons1_MenuQueryClick);
 		}
 
