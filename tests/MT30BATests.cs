@@ -13,8 +13,6 @@ namespace Obdalin.Forms.Tests
         static DataContainer Header(Form form) => Find<DataContainer>(form, "dataOD01H");
         static DataContainer Lines(Form form) => Find<DataContainer>(form, "dataOD01D1");
         static DataGridViews Grid(Form form) => Find<DataGridViews>(form, "grddata");
-        static string[] GridColumn(Form form, string column)
-            => Grid(form).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value.ToString()).ToArray();
 
         static MT30BA OpenOnLines(string guid)
         {
@@ -39,14 +37,14 @@ namespace Obdalin.Forms.Tests
         {
             MT30BA form = Show(new MT30BA("h1"));
             Assert.Equal(new[] { "RK001", "2026/01/05", "ADMIN" }, new[] { "txhOD_SERNO", "txhRTD_CYMD", "txhCU_NO" }.Select(f => Text(form, f)));
-            Assert.Equal(new[] { "E100", "E300" }, GridColumn(form, "el_no"));
+            Assert.Equal(new[] { "E100", "E300" }, Column(Grid(form), "el_no"));
 
             MT30BA all = Show(new MT30BA());
             Click(all, "下笔");
             Assert.Equal("RK002", Text(all, "txhOD_SERNO"));
-            Assert.Equal(new[] { "d3" }, GridColumn(all, "guid"));
+            Assert.Equal(new[] { "d3" }, Column(Grid(all), "guid"));
             Click(all, "末笔");
-            Assert.Equal(new[] { "d4" }, GridColumn(all, "guid"));
+            Assert.Equal(new[] { "d4" }, Column(Grid(all), "guid"));
             Click(all, "上笔");
             Click(all, "首笔");
             Assert.Equal("RK001", Text(all, "txhOD_SERNO"));
@@ -136,7 +134,7 @@ namespace Obdalin.Forms.Tests
             MT30BA form = OpenOnLines("h1");
             Grid(form).CurrentCell = Grid(form).Rows[1].Cells[0];
             Click(form, "删除");
-            Assert.Equal(new[] { "d1" }, GridColumn(form, "guid"));
+            Assert.Equal(new[] { "d1" }, Column(Grid(form), "guid"));
             Assert.Equal(0L, Run("select count(*) from mesmt03d1 where guid='d2'"));
         }
 

@@ -12,9 +12,6 @@ namespace Obdalin.Forms.Tests
         static DataContainer List(Form form) => Find<DataContainer>(form, "dataBrow");
         static DataGridViews Grid(Form form) => Find<DataGridViews>(form, "grdData");
 
-        static string[] Column(Form form, string column)
-            => Grid(form).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value.ToString()).ToArray();
-
         static void ClickRow(Form form, int row)
         {
             Grid(form).CurrentCell = Grid(form).Rows[row].Cells[0];
@@ -24,7 +21,7 @@ namespace Obdalin.Forms.Tests
         [Fact]
         public void StartsListingTheReceiptSheets()
         {
-            Assert.Equal(new[] { "RK001", "RK002", "RK003" }, Column(Show(new MT30BB()), "mt_list"));
+            Assert.Equal(new[] { "RK001", "RK002", "RK003" }, Column(Grid(Show(new MT30BB())), "mt_list"));
         }
 
         [Fact]
@@ -32,10 +29,10 @@ namespace Obdalin.Forms.Tests
         {
             MT30BB form = Show(new MT30BB());
             ClickRow(form, 0);
-            Assert.Equal(new[] { "1", "0", "0" }, Column(form, "CheckBool"));
+            Assert.Equal(new[] { "1", "0", "0" }, Column(Grid(form), "CheckBool"));
             ClickRow(form, 0);
             ClickRow(form, 2);
-            Assert.Equal(new[] { "0", "0", "0" }, Column(form, "CheckBool"));
+            Assert.Equal(new[] { "0", "0", "0" }, Column(Grid(form), "CheckBool"));
         }
 
         [Fact]
@@ -49,7 +46,7 @@ namespace Obdalin.Forms.Tests
             ClickRow(form, 1);
             Assert.Equal("处理完毕......", Modal(() => Menu(form, "其他", "M1")));
             Assert.Equal("Y|ADMIN", Run("select string_agg(distinct rtd_sure||'|'||rtd_luser, ',') from mesmt03h where mt_list in ('RK001','RK002')"));
-            Assert.Equal(new[] { "ADMIN", "ADMIN", "ADMIN" }, Column(form, "rtd_luser"));
+            Assert.Equal(new[] { "ADMIN", "ADMIN", "ADMIN" }, Column(Grid(form), "rtd_luser"));
         }
 
         [Fact]
@@ -62,11 +59,11 @@ namespace Obdalin.Forms.Tests
                 Find<DateTimePicker>(query, "dtp_edate").Value = new DateTime(2026, 3, 15);
                 Find<Button>(query, "button1").PerformClick();
             });
-            Assert.Equal(new[] { "RK002", "RK003" }, Column(form, "mt_list"));
+            Assert.Equal(new[] { "RK002", "RK003" }, Column(Grid(form), "mt_list"));
 
             Run("update mesmt03h set rtd_ymd='2026/01/01' where mt_list='RK003'");
             Modal(() => Menu(form, "查询", "Q1"), query => query.Close());
-            Assert.Equal(new[] { "RK002" }, Column(form, "mt_list"));
+            Assert.Equal(new[] { "RK002" }, Column(Grid(form), "mt_list"));
         }
 
         [Fact]

@@ -28,6 +28,9 @@ namespace Obdalin.Forms.Tests
 
         public static string Text(Control form, string field) => Box(form, field).Text;
 
+        public static string[] Column(DataGridView grid, string column)
+            => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value.ToString()).ToArray();
+
         /// <summary>Raises a control's protected event method, as the mouse or keyboard would.</summary>
         public static void Raise(Control control, string method, EventArgs e)
             => control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
