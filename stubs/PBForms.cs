@@ -10,7 +10,7 @@ namespace Obdalin.ClientPBForms
         public static void RptViewTest(string rptFile, DataTable table)
         {
             var viewer = new Form { Text = rptFile, Size = new System.Drawing.Size(700, 400) };
-            viewer.Controls.Add(new DataGridView { Dock = DockStyle.Fill, DataSource = table, ReadOnly = true });
+            viewer.Controls.Add(new DataGridView { Dock = DockStyle.Fill, DataSource = table, ReadOnly = true, AllowUserToAddRows = false });
             viewer.Show();
         }
     }
