@@ -13,20 +13,22 @@ namespace Obdalin.Applib.APMT30
 {
     public class AppProxy
     {
-        static NpgsqlConnection Open()
+        /// <summary>A command on a new open connection, with its parameters (name, value, name, value ...).</summary>
+        static NpgsqlCommand Command(string sql, object[] args)
         {
             var conn = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["mes"].ConnectionString);
             conn.Open();
-            return conn;
+            var cmd = new NpgsqlCommand(sql, conn);
+            for (int i = 0; i < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1] ?? DBNull.Value);
+            return cmd;
         }
 
-        /// <summary>Runs a query with its parameters (name, value, name, value ...).</summary>
+        /// <summary>Runs a query with its parameters.</summary>
         public static DataTable Query(string sql, string tableName = "Table", params object[] args)
         {
-            using (var conn = Open())
-            using (var cmd = new NpgsqlCommand(sql, conn))
+            using (NpgsqlCommand cmd = Command(sql, args))
+            using (cmd.Connection)
             {
-                for (int i = 0; i < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1] ?? DBNull.Value);
                 var table = new DataTable(tableName);
                 new NpgsqlDataAdapter(cmd).Fill(table);
                 return table;
@@ -35,10 +37,9 @@ namespace Obdalin.Applib.APMT30
 
         static int Execute(string sql, params object[] args)
         {
-            using (var conn = Open())
-            using (var cmd = new NpgsqlCommand(sql, conn))
+            using (NpgsqlCommand cmd = Command(sql, args))
+            using (cmd.Connection)
             {
-                for (int i = 0; i < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1] ?? DBNull.Value);
                 return cmd.ExecuteNonQuery();
             }
         }
