@@ -39,7 +39,7 @@ namespace Obdalin.Forms.Tests
         public static string[] Pick(Form pick, string choice)
         {
             DataGridView grid = pick.Controls.OfType<DataGridView>().Single();
-            string[] rows = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
+            string[] rows = Column(grid, grid.Columns[0].Name);
             grid.CurrentCell = grid.Rows[Array.IndexOf(rows, choice)].Cells[0];
             ((Button)pick.AcceptButton).PerformClick();
             return rows;
