@@ -345,9 +345,8 @@ namespace Obdalin.Forms
                     // literals.
                     string el_no = dataOD01D1["el_no"].ToString().Replace("'", "''");
                     string mt_whno = dataOD01D1["mt_whno"].ToString().Replace("'", "''");
-                    // Convert.ToDecimal throws on DBNull, so the row needs a quantity before the
-                    // area lookup opens.
-                    decimal mt_qty =Convert.ToDecimal( dataOD01D1["mt_qty"]);
+                    // A row without a quantity yet counts as 0, so every area with room is listed.
+                    decimal mt_qty =dataOD01D1["mt_qty"]==DBNull.Value ? 0 : Convert.ToDecimal( dataOD01D1["mt_qty"]);
                     // Lists storage areas in the row's warehouse that are tied to this material or
                     // to none, and whose free room (mt_aqty minus the stocked mt_qty, with no
                     // stock counted as 0) is strictly greater than the row's quantity. For

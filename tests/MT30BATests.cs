@@ -158,6 +158,11 @@ namespace Obdalin.Forms.Tests
             int area = grid.Columns["mt_area"].Index;
             grid.CurrentCell = row.Cells[area];
             string[] listed = null;
+            row.Cells["mt_qty"].Value = DBNull.Value;
+            Modal(() => Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.F2)), pick => listed = Pick(pick, "A01"));
+            Assert.Equal(new[] { "A01", "A02" }, listed.OrderBy(a => a));
+
+            row.Cells["mt_qty"].Value = 40m;
             Modal(() => Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.F2)), pick => listed = Pick(pick, "A02"));
             Assert.Equal(new[] { "A02" }, listed);
 
