@@ -233,13 +233,13 @@ namespace Obdalin.Forms
             bool OperateFlg = false;
 			ClientParam.InitilizeParam();
 			ClientParam.SendParam["mt_list"] = mt_list;
+			ClientParam.SendParam["st_list"] = st_list;
 
             ClientParam.GetParam = od01Proxy.SureSt_list(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
-				// The result comes from the server's "result" entry. This method only sends
-				// mt_list.
+				// The result comes from the server's "result" entry.
 				OperateFlg = (bool)ClientParam.GetParam["result"];
             }
             else
