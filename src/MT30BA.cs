@@ -300,7 +300,7 @@ namespace Obdalin.Forms
                             WinXml.DataWriteXml("D:\\TEMP", rptid + ".xml", DataT.DataTable);
                             WinXml.DataWriteXml("D:\\TEMP", rptid2 + ".xml", DataD1.DataTable);
                             string printFile = ClientParam.UserInfo.HttpString;
-                            printFile = printFile + "\\Rpt\\" + rptid + ".rpt"; ;
+                            printFile = printFile + "\\Rpt\\" + rptid + ".rpt";
                             // The report layout is read from the Rpt folder under the
                             // application's startup folder.
                             printFile = System.Windows.Forms.Application.StartupPath + "\\Rpt\\" + rptid + ".rpt";
@@ -329,7 +329,7 @@ namespace Obdalin.Forms
                 WinXml.DataWriteXml("D:\\TEMP", rptid + ".xml", DataT.DataTable);
                 WinXml.DataWriteXml("D:\\TEMP", rptid2 + ".xml", DataD1.DataTable);
                 string printFile = ClientParam.UserInfo.HttpString;
-                printFile = printFile + "\\Rpt\\" + rptid + ".rpt"; ;
+                printFile = printFile + "\\Rpt\\" + rptid + ".rpt";
                 printFile = System.Windows.Forms.Application.StartupPath + "\\Rpt\\" + rptid + ".rpt";
                 PBForms.RptViewTest(printFile, DataT.DataTable);//显示在窗体上
             }

@@ -189,7 +189,6 @@ namespace Obdalin.Forms
 		{
 			try
 			{
-				string check=dataBrow["CheckBool"].ToString(); 
 				if(Convert.ToInt32(dataBrow["CheckBool"])==0)
 				{
 					dataBrow["CheckBool"]=1;
