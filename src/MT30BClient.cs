@@ -16,14 +16,14 @@ namespace Obdalin.Forms
         /// </summary>
         public static readonly MT30BClient Instance = new MT30BClient();
 
-		AppProxy od01Proxy;
+		AppProxy appProxy;
 
 		/// <summary>
 		/// The private constructor keeps Instance as the only way to get a client.
 		/// </summary>
 		private MT30BClient()
 		{
-			od01Proxy = new AppProxy();
+			appProxy = new AppProxy();
 		}
 
         public ExchTable GetBrow(string valueList, TagDBMoveMethod LoadMethod, string SqlWhere)
@@ -37,7 +37,7 @@ namespace Obdalin.Forms
             ClientParam.SendParam.AddLoadMethod(LoadMethod);
             ClientParam.SendParam.AddSqlWhere(SqlWhere);
 
-            ClientParam.GetParam = od01Proxy.GetBrow(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.GetBrow(ClientParam.SendParam);
 
             // When the call fails, the server error is shown to the operator here and the method
             // returns null. Callers must handle null instead of expecting an exception.
@@ -59,7 +59,7 @@ namespace Obdalin.Forms
             ClientParam.InitilizeParam();
             ClientParam.SendParam.AddGuid(guid);
 
-            ClientParam.GetParam = od01Proxy.GetGuid(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.GetGuid(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -81,7 +81,7 @@ namespace Obdalin.Forms
             ClientParam.SendParam.AddLoadMethod(LoadMethod);
             ClientParam.SendParam.AddSqlWhere(SqlWhere);
 			
-            ClientParam.GetParam = od01Proxy.GetDataH(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.GetDataH(ClientParam.SendParam);
             
             if (ClientParam.IsSuccess == true)
             {
@@ -106,7 +106,7 @@ namespace Obdalin.Forms
             // like AddGuid.
             ClientParam.SendParam["guid"] = guid;
 
-            ClientParam.GetParam = od01Proxy.DeleteH(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.DeleteH(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -129,7 +129,7 @@ namespace Obdalin.Forms
             // in.
             ClientParam.SendParam["mesmt03h"] = dt;
 
-            ClientParam.GetParam = od01Proxy.SaveDataH(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.SaveDataH(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -149,7 +149,7 @@ namespace Obdalin.Forms
             ClientParam.InitilizeParam();
             ClientParam.SendParam.AddMainKey(MainKey);
 
-            ClientParam.GetParam = od01Proxy.GetDataD1(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.GetDataD1(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -169,7 +169,7 @@ namespace Obdalin.Forms
             ClientParam.InitilizeParam();
             ClientParam.SendParam["guid"] = guid;
 
-            ClientParam.GetParam = od01Proxy.DeleteD1(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.DeleteD1(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -190,7 +190,7 @@ namespace Obdalin.Forms
             // Detail rows use the key "mesmt03d1" both ways, like the header save.
             ClientParam.SendParam["mesmt03d1"] = dt;
 
-            ClientParam.GetParam = od01Proxy.SaveDataD1(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.SaveDataD1(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -211,7 +211,7 @@ namespace Obdalin.Forms
 			ClientParam.SendParam["od_serno"] = od_serno;
 			ClientParam.SendParam["od_shipflg"] = od_shipflg ;
 
-            ClientParam.GetParam = od01Proxy.DoSure_ShipFlg(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.DoSure_ShipFlg(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -235,7 +235,7 @@ namespace Obdalin.Forms
 			ClientParam.SendParam["mt_list"] = mt_list;
 			ClientParam.SendParam["st_list"] = st_list;
 
-            ClientParam.GetParam = od01Proxy.SureSt_list(ClientParam.SendParam);
+            ClientParam.GetParam = appProxy.SureSt_list(ClientParam.SendParam);
 
             if (ClientParam.IsSuccess == true)
             {
@@ -254,7 +254,7 @@ namespace Obdalin.Forms
 			// Returns an empty string when the request fails, after the error has been shown.
 			string strUser = "";
 			ClientParam.InitilizeParam();
-			ClientParam.GetParam = od01Proxy.getUser(ClientParam.SendParam);
+			ClientParam.GetParam = appProxy.getUser(ClientParam.SendParam);
 			if (ClientParam.IsSuccess == true)
 			{
 				strUser = (string)ClientParam.GetParam["User"];
