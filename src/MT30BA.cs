@@ -28,7 +28,7 @@ namespace Obdalin.Forms
             SelectDataConH = dataOD01H;
             SelectDataConD = dataOD01D1;
 
-            this.Load += new EventHandler(OD01A_Load);
+            this.Load += new EventHandler(MT30BA_Load);
 
             dataOD01H.LoadBlock += new LoadBlockEventHandler(dataOD01H_LoadBlock);
             dataOD01H.SaveRow += new SaveRowEventHandler(dataOD01H_SaveRow);
@@ -51,7 +51,7 @@ namespace Obdalin.Forms
             Obdalin.Controls.Client.WriteFormControls(typeof(MT30BA), this);
         }
 
-        private void OD01A_Load(object sender, EventArgs e)
+        private void MT30BA_Load(object sender, EventArgs e)
         {
             if (dataGuid != null)
             {
